@@ -30,7 +30,7 @@ namespace NutritionFacts.API
             int count = 0;
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
 
-            ConnectionFactory.QueryToReader("Select NDB_No, FdGrp_Cd, Long_Desc, ComName, ManufacName from \"FOOD_DES\" " +
+            ConnectionFactory.QueryToReader("Select NDB_No, FdGrp_Cd, Long_Desc, Shrt_Desc, ComName, ManufacName from \"FOOD_DES\" " +
                 GetSearchWhereSQL(_searchTerm, parameters) + " ORDER BY Long_Desc;",
                 delegate(IDataReader reader)
                 {
