@@ -223,7 +223,7 @@ namespace NutritionFacts.API
 
         /// <summary>
         /// Uses kilograms, meters and age in years. Example for a 30-year-old male at 70 kg, 1.75 m
-        /// and level 1.5: 662 - 285.9 + 1.5 * (655.2 + 1275.75) = 3272.525, rounded to 3273.
+        /// and level 1.5: 662 - 285.9 + 1.5 * (1113.7 + 944.3) = 3463.1, rounded to 3463.
         /// </summary>
         public int EERCalories
         {
@@ -231,11 +231,11 @@ namespace NutritionFacts.API
             {
                 if (this.Sex == Sex.Female)
                 {
-                    return (int)Math.Round(354M - (6.91M * (decimal)this.Age) + (this.PhysicalActivityLevel * (15.91M * _weight + 539.6M * _height)));
+                    return (int)Math.Round(354M - (6.91M * (decimal)this.Age) + (this.PhysicalActivityLevel * (9.36M * _weight + 729M * _height)));
                 }
                 else
                 {
-                    return (int)Math.Round(662M - (9.53M * (decimal)this.Age) + (this.PhysicalActivityLevel * (9.36M * _weight + 729M * _height)));
+                    return (int)Math.Round(662M - (9.53M * (decimal)this.Age) + (this.PhysicalActivityLevel * (15.91M * _weight + 539.6M * _height)));
                 }
             }
         }
