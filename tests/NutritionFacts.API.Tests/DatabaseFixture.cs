@@ -30,10 +30,8 @@ namespace NutritionFacts.API.Tests
                 Execute(connection, "insert into NUTR_DEF values (@p0, @p1, @p2);", "203", "g", "Protein");
                 Execute(connection, "insert into NUT_DATA values (@p0, @p1, @p2);", "09003", "208", 52.0);
                 Execute(connection, "insert into NUT_DATA values (@p0, @p1, @p2);", "09003", "203", 0.26);
-                Execute(connection, "insert into NUT_DATA values (@p0, @p1, @p2);", "11124", "208", 41.0);
                 Execute(connection, "insert into WEIGHT values (@p0, @p1, @p2, @p3, @p4);", "09003", 2, 1.0, "large", 223.0);
                 Execute(connection, "insert into WEIGHT values (@p0, @p1, @p2, @p3, @p4);", "09003", 1, 1.0, "cup, quartered", 125.0);
-                Execute(connection, "insert into WEIGHT values (@p0, @p1, @p2, @p3, @p4);", "11124", 1, 0.5, "cup, chopped", 64.0);
             }
             Directory.SetCurrentDirectory(folder);
         }
@@ -50,7 +48,8 @@ namespace NutritionFacts.API.Tests
         }
 
         /// <summary>
-        /// Runs FoodQuery.SearchFoodList and waits for its complete event.
+        /// Runs FoodQuery.SearchFoodList and waits for its complete event and for QueryActive to
+        /// turn false.
         /// </summary>
         public static List<Food> Search(string term, out int count)
         {
@@ -60,6 +59,7 @@ namespace NutritionFacts.API.Tests
             FoodQuery.SearchFoodList(term, (sender, e) => foods.Add(e.Food),
                 (sender, e) => { found = e.Count; complete.Set(); });
             Assert.True(complete.WaitOne(10000), "the search did not complete");
+            Assert.True(SpinWait.SpinUntil(() => !FoodQuery.QueryActive, 10000), "QueryActive stayed true");
             count = found;
             return foods;
         }
