@@ -11,7 +11,7 @@ namespace NutritionFacts.API
 
         /// <summary>
         /// ThreadStatic gives each thread its own connection, so the search thread never shares one
-        /// with the caller. Each connection stays open for the life of its thread.
+        /// with the caller. A search thread closes its own when the search ends.
         /// </summary>
         [System.ThreadStatic]
         private static SQLiteConnection nutrientConnection;
@@ -80,7 +80,9 @@ namespace NutritionFacts.API
             command.Parameters.AddRange(parameters);
             if (nutrientConnection.State != ConnectionState.Open)
                 nutrientConnection.Open();
-            return command.ExecuteReader(CommandBehavior.SingleResult);
+            // Disposed while its reader is open, the command is released when the reader is.
+            using (command)
+                return command.ExecuteReader(CommandBehavior.SingleResult);
         }
     }
 }

@@ -43,7 +43,18 @@ namespace NutritionFacts.API
                 // Added after the caller's handler, so QueryActive is still true while the
                 // caller's completion handler runs.
                 foodQuery.foodSearchCompleteEvent += new EventHandler<SearchCompleteEventArgs>(SearchComplete);
-                ThreadStart threadStart = new ThreadStart(foodQuery.SearchFoodList);
+                ThreadStart threadStart = new ThreadStart(delegate()
+                {
+                    // The search thread closes its own connection when the search ends or is aborted.
+                    try
+                    {
+                        foodQuery.SearchFoodList();
+                    }
+                    finally
+                    {
+                        ConnectionFactory.GetNutrientConnection().Close();
+                    }
+                });
                 searchThread = new Thread(threadStart);
                 searchThread.Start();
 
