@@ -17,7 +17,7 @@ namespace NutritionFacts.API
             Food = food;
         }
 
-        #region bah
+        #region properties
 
         public Food Food
         {
