@@ -231,11 +231,11 @@ namespace NutritionFacts.API
             {
                 if (this.Sex == Sex.Female)
                 {
-                    return (int)Math.Round(354M - (6.91M * (decimal)this.Age) + (this.PhysicalActivityLevel * (9.36M * _weight + 729M * _height)));
+                    return (int)Math.Round(354M - (6.91M * this.Age) + (this.PhysicalActivityLevel * (9.36M * _weight + 729M * _height)));
                 }
                 else
                 {
-                    return (int)Math.Round(662M - (9.53M * (decimal)this.Age) + (this.PhysicalActivityLevel * (15.91M * _weight + 539.6M * _height)));
+                    return (int)Math.Round(662M - (9.53M * this.Age) + (this.PhysicalActivityLevel * (15.91M * _weight + 539.6M * _height)));
                 }
             }
         }
